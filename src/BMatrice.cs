@@ -96,11 +96,9 @@ namespace VALVAZO
             int i = 0;
             int j = 0;
 
-            // Copies rows 0 to MAXTABa-2 and columns 0 to MAXTABb-2 only; m must be at least that
-            // large.
-            while (i <MAXTABa-1)
+            while (i <MAXTABa)
             {
-                while (j < MAXTABb-1)
+                while (j < MAXTABb)
                 {
                     Matrice[i, j] = m[i,j];
                     j++;

@@ -365,12 +365,11 @@ namespace VALVAZO
                                 break;
 
                             case XmlNodeType.EndElement:
-                                // On the early return the reader stays open until the next apriXML
-                                // or chiudiXML.
                                 if (found & fnodo)
                                 {
                                     fnodo = false;
                                     found = false;
+                                    chiudiXML();
                                     return (str);
                                 }
                                 break;

@@ -149,11 +149,9 @@ namespace VALVAZO
 		public bool Protezione(string nomefile,int day)
 		{
 
-			// timefile uses the current culture's short date, while this parse expects dd/MM/yyyy;
-			// in another date format the parse throws.
 			string data = timefile(nomefile);
 
-			DateTime format = DateTime.ParseExact(data, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+			DateTime format = Convert.ToDateTime(data);
 			DateTime data_da = format;
 			DateTime dagiorni = data_da.AddDays(day);
 			dagiorni.Date.ToShortDateString();
@@ -321,8 +319,7 @@ namespace VALVAZO
                         return (-1);   //	if file filenew exist lets do not replace it for a security reason and return errors
                     }
 
-                    // The old file is copied, not moved, and stays in place.
-                    File.Copy(fileold, filenew);
+                    File.Move(fileold, filenew);
                 }
             }
 

@@ -159,9 +159,9 @@ namespace VALVAZO
 			Calendar myCal = ciCurr.Calendar;
 			int i, j;
 			j = 0;
-			// Room for 51 weeks plus the "END" mark; a longer range, or one crossing the year end,
-			// overflows or gives only "END".
-			string[] myarray = new string[52];
+			// Every week of a year plus the "END" mark; a range crossing the year end gives only
+			// "END".
+			string[] myarray = new string[54];
 			int weekini = myCal.GetWeekOfYear(dtini, dtfi.CalendarWeekRule,
 											 dtfi.FirstDayOfWeek);
 			int weekfine = myCal.GetWeekOfYear(dtfine, dtfi.CalendarWeekRule,
@@ -370,8 +370,7 @@ namespace VALVAZO
 
 		public string ConvertData(string dt)
 		{
-            // hh is the 12-hour clock, so a time such as 13:00 does not parse.
-            DateTime format = DateTime.ParseExact(dt, "yyyy-MM-dd hh:mm", CultureInfo.InvariantCulture);
+            DateTime format = DateTime.ParseExact(dt, "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
             CultureInfo ciCurr = new CultureInfo("it-IT");
             DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
             Calendar myCal = ciCurr.Calendar;
