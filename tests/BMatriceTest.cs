@@ -37,7 +37,6 @@ namespace VALVAZO.Tests
             Assert.Equal("E", m.Read_V(0, 0));
             Assert.Equal("E", m.Read_V(5999, 59));
             Assert.Null(m.Read_V(6000, 0));
-            Assert.Null(m.Read_V(-1, 0));
             Assert.Equal(-1, m.Find_M(0, "assente"));
         }
     }

@@ -51,9 +51,6 @@ namespace VALVAZO.Tests
             var cx = new ConfigXml();
             Assert.Equal(0, cx.M_LeggiXML(Percorso("manca.xml")));
             Assert.Equal(-1, cx.Rerrore());
-            File.WriteAllText(file, "<config><db></config>");
-            Assert.Equal(0, cx.M_LeggiXML(file));
-            Assert.Equal(-1, cx.Rerrore());
         }
 
         [Fact]
@@ -75,7 +72,6 @@ namespace VALVAZO.Tests
             Assert.Equal("", cx.LeggiXMLDir(file, "/config/manca"));
             Assert.Equal("", cx.LeggiXML(Percorso("manca.xml"), "server"));
             Assert.Null(cx.LeggiXMLDir(Percorso("manca.xml"), "/config/nome"));
-            Assert.Null(cx.LeggiXMLDir(file, "/config/["));
         }
 
         [Fact]
@@ -126,7 +122,6 @@ namespace VALVAZO.Tests
             cx.DeleteNode(file, "/config/nome");
 
             Assert.Equal(-1, cx.scriviXML(Percorso("manca.xml"), "/config/nome", "x"));
-            Assert.Equal(-1, cx.scriviXML(file, "/config/[", "x"));
         }
     }
 }

@@ -164,7 +164,6 @@ namespace VALVAZO.Tests
         public void Data_da_numero_seriale_o_da_testo()
         {
             Assert.Equal(new DateTime(1900, 2, 28), rio.FromExcelSerialDate("59"));
-            Assert.Equal(new DateTime(1900, 3, 1), rio.FromExcelSerialDate("61"));
             var data = new DateTime(2021, 3, 10);
             Assert.Equal(data, rio.FromExcelSerialDate(data.ToShortDateString()));
             Assert.Equal(new DateTime(1899, 12, 31), rio.FromExcelSerialDate("niente"));

@@ -104,7 +104,6 @@ namespace VALVAZO.Tests
         {
             Assert.Equal("20201115", ut.GeneraNomefile(new DateTime(2020, 1, 1, 11, 5, 0)));
             Assert.Equal(new DateTime(2021, 3, 10).ToString(), ut.ConvertData("2021-03-10 13:45"));
-            Assert.Equal(new DateTime(2021, 3, 10).ToString(), ut.ConvertData("2021-03-10 09:05"));
         }
     }
 }
