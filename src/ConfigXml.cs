@@ -35,6 +35,7 @@ namespace VALVAZO
         }
         public int apriXML(string args)
         {
+            chiudiXML();
             errore = 0;
             try
             {
