@@ -88,8 +88,15 @@ namespace VALVAZO
 
             foreach (System.Diagnostics.Process processo in local)
             {
-                if (processo.ProcessName == momeprocesso)
-                    processo.Kill();
+                try
+                {
+                    if (processo.ProcessName == momeprocesso)
+                        processo.Kill();
+                }
+                catch
+                {
+                }
+                processo.Dispose();
             }
 
         }
