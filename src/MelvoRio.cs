@@ -361,18 +361,18 @@ namespace VALVAZO
 		public string[] listfileDirettory(string path,string criterio)
 		{
 			// ordina i file in base alla data di ultima scrittura
-			string[] Cartelle = Directory.GetFiles(path,criterio);
+			string[] NomiFile = Directory.GetFiles(path,criterio);
 		
 			// Each date is stored at the same index as its file so that the sort below reorders
 			// both arrays together.
-			DateTime[] dateAperturaStringa=new DateTime[Cartelle.Length];
+			DateTime[] dateUltimaScrittura=new DateTime[NomiFile.Length];
   
-			for (int i = 1; i <= Cartelle.Length; i++)
-			dateAperturaStringa[Cartelle.Length - i] =new FileInfo (Cartelle[Cartelle.Length - i]).LastWriteTime;
+			for (int i = 1; i <= NomiFile.Length; i++)
+			dateUltimaScrittura[NomiFile.Length - i] =new FileInfo (NomiFile[NomiFile.Length - i]).LastWriteTime;
 
 			// Oldest file first.
-			Array.Sort(dateAperturaStringa, Cartelle); //ordino l'array di stringhe in base all'ordine degli elementi dell'array di date
-		return (Cartelle);
+			Array.Sort(dateUltimaScrittura, NomiFile); //ordino l'array di stringhe in base all'ordine degli elementi dell'array di date
+		return (NomiFile);
 		}
 
 		//  ***********************************

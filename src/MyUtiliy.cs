@@ -184,10 +184,9 @@ namespace VALVAZO
 			i=0;
 	        int weekini = myCal.GetWeekOfYear(dtini, dtfi.CalendarWeekRule,
 											 dtfi.FirstDayOfWeek);
-			// Holds the month, not the day.
-			int giorno = dtini.Month;
+			int mese = dtini.Month;
 
-			if ((weekini >= 52) && (giorno == 1))
+			if ((weekini >= 52) && (mese == 1))
 				weekini = 1;
 			
 			int weekfine = myCal.GetWeekOfYear(dtfine, dtfi.CalendarWeekRule,
@@ -242,9 +241,9 @@ namespace VALVAZO
 			// Months 1 to 12 plus the "END" mark; a range whose end month comes before the start
 			// month gives only "END".
 			string[] myarray = new string[13];
-			int yearini = myCal.GetMonth(dtini);
-			int yearfine = myCal.GetMonth(dtfine);
-			for (i = yearini; i <= yearfine; i++)
+			int meseini = myCal.GetMonth(dtini);
+			int mesefine = myCal.GetMonth(dtfine);
+			for (i = meseini; i <= mesefine; i++)
 			{
 				myarray[j] = Convert.ToString(i);
 				j++;
