@@ -42,23 +42,21 @@ namespace VALVAZO
 		/// </param>		
 		public KeyPressEventArgs KeyPressNum(KeyPressEventArgs e)
 		{
-			var dag = (KeyPressEventArgs)e;
 			// lascia passare solo cifre, backspace e virgola
-			if (!IsNumeric(dag.KeyChar.ToString()) & dag.KeyChar != 8 & dag.KeyChar.ToString() != ",")
+			if (!IsNumeric(e.KeyChar.ToString()) & e.KeyChar != (char)Keys.Back & e.KeyChar.ToString() != ",")
 			{
-				dag.Handled = true;
+				e.Handled = true;
 			}
-			return (dag);
+			return (e);
 		}
 
 		public KeyPressEventArgs KeyPress(KeyPressEventArgs e, string car)
 		{
-			var dag = (KeyPressEventArgs)e;
-			if (dag.KeyChar.ToString() == car)
+			if (e.KeyChar.ToString() == car)
 			{
-				dag.Handled = true;
+				e.Handled = true;
 			}
-			return (dag);
+			return (e);
 		}
 
 		public bool IsLower(string valore1, string valore2)
@@ -124,7 +122,6 @@ namespace VALVAZO
 			DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
 			Calendar myCal = ciCurr.Calendar;
 
-			int giorno = dt.Day;
 			int mese = dt.Month;
 
 			int weekNum = myCal.GetWeekOfYear(dt, dtfi.CalendarWeekRule,
@@ -142,7 +139,6 @@ namespace VALVAZO
 			DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
 			Calendar myCal = ciCurr.Calendar;
 
-			int giorno = dt.Day;
 			int mese = dt.Month;
 
 			int weekNum = myCal.GetWeekOfYear(dt, dtfi.CalendarWeekRule,
@@ -234,7 +230,6 @@ namespace VALVAZO
 		public string[] YearofYear(DateTime dtini, DateTime dtfine)
 		{
 			CultureInfo ciCurr = new CultureInfo("it-IT");
-			DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
 			Calendar myCal = ciCurr.Calendar;
 			int i, j;
 			j = 0;
@@ -262,9 +257,8 @@ namespace VALVAZO
 		public string YearToWk(DateTime dtini, int wk)
 		{
 			int ww = wk * 7;
-			DateTime dtx = dtini;
 			// Whole weeks from dtini; week 1 is 7 days after dtini, not dtini itself.
-			return (dtx.AddDays(ww).Date.ToShortDateString());
+			return (dtini.AddDays(ww).Date.ToShortDateString());
 		}
 		/// <summary>
 		///   ritorna la data posizionata sulla settimana desiderata 
@@ -276,9 +270,7 @@ namespace VALVAZO
 			anno = "01/01/" + anno;
 			DateTime dtx = DateTime.ParseExact(anno, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 
-			DateTime gg = dtx;
-
-			return (gg.AddDays(ww).Date.ToShortDateString());
+			return (dtx.AddDays(ww).Date.ToShortDateString());
 		}
 		/// <summary>
 		///   ritorna il primo giorno della settimana 
@@ -286,16 +278,13 @@ namespace VALVAZO
 		/// </summary>
 		 public DateTime DateToWk(string anno, string wk)
 		{
-			int uu = Convert.ToInt32(wk);
-			int ww =  (uu) * 7;
+			int ww = Convert.ToInt32(wk) * 7;
 			anno = "01/01/" + anno;
 			DateTime dtx = DateTime.ParseExact(anno, "dd/MM/yyyy", CultureInfo.InvariantCulture);
-			DateTime gg = dtx;
 			// A date falling on a Sunday is moved back to the Saturday.
-			if (gg.AddDays(ww).DayOfWeek.ToString() == "Sunday") 
+			if (dtx.AddDays(ww).DayOfWeek == DayOfWeek.Sunday) 
 				ww--; // mantis-16251
-			DateTime dtt = gg.AddDays(ww);
-			return dtt;
+			return dtx.AddDays(ww);
 		}
 
 		public int NumWk(DateTime dtini, DateTime dtfine)
@@ -349,7 +338,6 @@ namespace VALVAZO
 			DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
 			Calendar myCal = ciCurr.Calendar;
 
-			int giorno = format.Day;
 			int mese = format.Month;
 
 			int weekNum = myCal.GetWeekOfYear(format, dtfi.CalendarWeekRule,
@@ -359,10 +347,7 @@ namespace VALVAZO
 			if ((weekNum >= 52) && (mese == 1))
 				weekNum = 1;           // la prima settimana dell'anno seguente  è riportata come ultima dell'anno precedente manitis - 8743
             // numero di settimane a partire dall'anno di riferimento  mantis - 8768
-            double conta = (format.Year - ANNO) * SETTIMANEANNO + weekNum;
-            
-            int valoreOstringa = (int)conta;
-			return  valoreOstringa;
+			return (format.Year - ANNO) * SETTIMANEANNO + weekNum;
 		}
 
 		// mantis 8698
@@ -370,9 +355,6 @@ namespace VALVAZO
 		public string ConvertData(string dt)
 		{
             DateTime format = DateTime.ParseExact(dt, "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
-            CultureInfo ciCurr = new CultureInfo("it-IT");
-            DateTimeFormatInfo dtfi = ciCurr.DateTimeFormat;
-            Calendar myCal = ciCurr.Calendar;
             return format.Date.ToString();
 		}
 		// mantis- 9353
@@ -380,10 +362,7 @@ namespace VALVAZO
 		{
 
 			// numero di settimane a partire dall'anno di riferimento  mantis - 8768
-			double conta = (year - ANNO) * SETTIMANEANNO + weekNumber;
-
-			int valoreOstringa = (int)conta;
-			return valoreOstringa;
+			return (year - ANNO) * SETTIMANEANNO + weekNumber;
 		}
 		// calcola in numero di settimane rispetto ad un valore fisico di qualli calcolate in base ad ann di riferimento 
 		public int F_DiffVWk(string dt, int fwk)
@@ -392,12 +371,8 @@ namespace VALVAZO
 			// numero di settimane relativo all'anno della data  mantis - 8768
 			DateTime format = DateTime.ParseExact(dt, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 
-			double conta;
-					
 			// Inverse of F_ormattaVWk for the year of dt: 1623 with a date in 2021 gives 11.
-			conta = fwk - (format.Year - ANNO) * SETTIMANEANNO;
-
-			return (int)conta;
+			return fwk - (format.Year - ANNO) * SETTIMANEANNO;
 		}
 
 	}
