@@ -122,10 +122,8 @@ namespace VALVAZO
         /// </summary>
         public string LeggiXML(string elemento)
         {
-            string str;
             bool trovato;
 
-            str = "  ";
             trovato = false;
             str_elemento = "";
             // Result ignored; on a new reader it moves past the declaration to the first content
@@ -146,8 +144,7 @@ namespace VALVAZO
                         case XmlNodeType.Text:
                             if (trovato)
                             {
-                                str = reader.Value;
-                                str_elemento = str;
+                                str_elemento = reader.Value;
                                 reader.MoveToNextAttribute();
                             }
                             break;
@@ -176,13 +173,11 @@ namespace VALVAZO
         /// </summary>
         public string LeggiXML(string Path,string elemento)
         {
-            string str;
             bool trovato;
             
             
             apriXML(Path);
 
-            str = "  ";
             trovato = false;
             str_elemento = "";
             try
@@ -232,13 +227,11 @@ namespace VALVAZO
         /// </summary>
         public int LeggiXMLToInt(string nodo,string elemento)
         {
-            string str;
             bool trovato;
             bool fnodo;
 
             int ids;
 
-            str = "  ";
             trovato = false;
             fnodo = false;
             ids = 0;
@@ -257,7 +250,6 @@ namespace VALVAZO
                     case XmlNodeType.Text:
                         if (trovato & fnodo)
                         {
-                            str = reader.Value;
                             try
                             {
                                 // ReadContentAsInt moves the reader past the text node.
@@ -286,11 +278,9 @@ namespace VALVAZO
         /// </summary>
         public int ProssimoXMLToInt(string elemento)
         {
-            string str;
             bool found;
             int ii;
 
-            str     = "  ";
             found   = false;
             while (reader.Read())
             {
@@ -304,7 +294,6 @@ namespace VALVAZO
                     case XmlNodeType.Text:
                         if (found)
                         {
-                            str     = reader.Value;
                             ii = reader.ReadContentAsInt();
                             reader.MoveToNextAttribute();
                             return (ii);
@@ -436,8 +425,6 @@ namespace VALVAZO
 
                 foreach (XmlNode node in nodeList)
                 {
-                    string InnerText;
-                    InnerText = node.InnerText;
                     node.InnerText = s;
                 }
                 xmlDoc.Save(pathxlm);
